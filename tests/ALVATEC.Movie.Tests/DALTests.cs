@@ -57,6 +57,15 @@ namespace ALVATEC.Movie.Tests
         }
 
         [Fact]
+        public void DALPictureSelectsSeveralPictures()
+        {
+            var dalPicture = new DALPicture(open("INSERT INTO picture VALUES (1, 'AQID'), (2, 'BAUG'), (3, 'BwgJ');"));
+
+            Assert.Equal(new[] { 1, 2 }, dalPicture.select("1,2").Select(picture => picture.Id).OrderBy(id => id));
+            Assert.Equal(new[] { 1, 2 }, dalPicture.selectBitmap("1,2").Keys.OrderBy(id => id));
+        }
+
+        [Fact]
         public void DALPlaylistSelectsAllOrListedPlaylists()
         {
             var dalPlaylist = new DALPlaylist(open(

@@ -54,8 +54,7 @@ namespace ALVATEC.Movie.Controller.DAL
 
                     using (SqliteCommand sqliteCommand = connection.CreateCommand())
                     {
-                        sqliteCommand.CommandText = QUERY_SELECT_BY_LIST_ID;
-                        sqliteCommand.Parameters.Add(PARAM_LIST_PICTURE_ID, listIdInString);
+                        sqliteCommand.CommandText = QUERY_SELECT_BY_LIST_ID.Replace(PARAM_LIST_PICTURE_ID, listIdInString);
 
                         using (SqliteDataReader sqliteDataReader = sqliteCommand.ExecuteReader())
                         {
@@ -151,8 +150,7 @@ namespace ALVATEC.Movie.Controller.DAL
 
                     using (SqliteCommand sqliteCommand = connection.CreateCommand())
                     {
-                        sqliteCommand.CommandText = QUERY_SELECT_BY_LIST_ID;
-                        sqliteCommand.Parameters.Add(PARAM_LIST_PICTURE_ID, listPictureId);
+                        sqliteCommand.CommandText = QUERY_SELECT_BY_LIST_ID.Replace(PARAM_LIST_PICTURE_ID, listPictureId);
 
                         using (SqliteDataReader sqliteDataReader = sqliteCommand.ExecuteReader())
                         {

@@ -17,7 +17,7 @@ using ALVATEC.Movie.Model.Interface;
 
 namespace ALVATEC.Movie.View.Russian
 {
-    public class App : Application
+    public partial class App : Application
     {
         #region Private Members
 
@@ -49,6 +49,21 @@ namespace ALVATEC.Movie.View.Russian
         }
 
         #endregion
+
+        /// <summary>
+        /// Constructor for the Application object.
+        /// </summary>
+        public App()
+        {
+            // Global handler for uncaught exceptions.
+            UnhandledException += Application_UnhandledException;
+
+            // Standard Silverlight initialization
+            InitializeComponent();
+
+            // Phone-specific initialization
+            InitializePhoneApplication();
+        }
 
         // Code to execute when the application is launching (eg, from Start)
         // This code will not execute when the application is reactivated

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using ALVATEC.Movie.Controller.BLL;
 using ALVATEC.Movie.Model.Class;
@@ -64,7 +65,7 @@ namespace ALVATEC.Movie.Example
             if (args.Length > 1)
             {
                 Console.WriteLine("Search \"{0}\":", args[1]);
-                foreach (DataVideo video in new BLLSearch(connection).getListDataVideoByName(args[1]))
+                foreach (DataVideo video in new BLLSearch(connection).getListDataVideoByName(args[1]) ?? new List<DataVideo>())
                 {
                     Console.WriteLine("  " + video.Name);
                 }

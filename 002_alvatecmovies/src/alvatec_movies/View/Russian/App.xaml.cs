@@ -97,7 +97,10 @@ namespace ALVATEC.Movie.View.Russian
         // This code will not execute when the application is first launched
         private void Application_Activated(object sender, ActivatedEventArgs e)
         {
-
+            if (dbConnection == null)
+            {
+                dbConnection = new ClassConnection("Version=3,uri=file:" + dbName);
+            }
         }
 
         // Code to execute when the application is deactivated (sent to background)

@@ -112,7 +112,7 @@ namespace ALVATEC.Movie.View.Russian
 
             if (data != null)
             {
-                string videoId = Uri.EscapeDataString(((IVideo)data).Id);
+                string videoId = Uri.EscapeDataString(data.Id);
                 string name = Uri.EscapeDataString(data.Name);
 
                 Uri uri = new Uri(String.Format("/Pages/Movie.xaml?VideoId={0}&Name={1}", videoId, name), UriKind.Relative);
@@ -140,7 +140,7 @@ namespace ALVATEC.Movie.View.Russian
         {
             this.ensureCreateBLLFeed();
             this._bllFeed.OrderById = EnumOrderBy.ASCENDING;
-            List<ALVATEC.Movie.Model.Data.DataChannel> channels = this._bllFeed.ListChannel;
+            List<DataChannel> channels = this._bllFeed.ListChannel;
 
             this.GridMovies.ColumnDefinitions.Clear();
             this.GridMovies.RowDefinitions.Clear();

@@ -74,7 +74,7 @@ namespace ALVATEC.Movie.View.Russian.Pages
 
             if (data != null)
             {
-                string genreId = Uri.EscapeDataString(((IPlaylist)data).GenreId);
+                string genreId = Uri.EscapeDataString(data.GenreId);
                 string name = Uri.EscapeDataString(data.Name);
 
                 Uri uri = new Uri(String.Format("/Pages/Playlist.xaml?GenreId={0}&Name={1}", genreId, name), UriKind.Relative);

@@ -74,7 +74,7 @@ namespace ALVATEC.Movie.View.Russian.Pages
 
             if (data != null)
             {
-                string videoId = Uri.EscapeDataString(((IVideo)data).Id);
+                string videoId = Uri.EscapeDataString(data.Id);
                 string name = Uri.EscapeDataString(data.Name);
 
                 Uri uri = new Uri(String.Format("/Pages/Movie.xaml?VideoId={0}&Name={1}", videoId, name), UriKind.Relative);

@@ -167,12 +167,12 @@ namespace ALVATEC.Movie.View.Russian
             Thickness thickness = new Thickness(12, 12, 0, 0);
             EventHandler<System.Windows.Input.GestureEventArgs> tap = HubTile_Tap;
 
-            int row_i = 0;
+            int channelIndex = 0;
             for (int i = 0; i < numberRow; i++)
             {
-                for (int j = 0; j < numberColumn && row_i < channels.Count; j++, row_i++)
+                for (int j = 0; j < numberColumn && channelIndex < channels.Count; j++, channelIndex++)
                 {
-                    DataChannel channel = channels[row_i];
+                    DataChannel channel = channels[channelIndex];
 
 
                     Uri uri = new Uri("/Images/Channel/" + channel.PictureName, UriKind.Relative);

@@ -30,7 +30,7 @@ namespace ALVATEC.Movie.View.Russian.Pages
 
             isFirstLoad = true;
 
-            this.Loaded += MainPage_Loaded;
+            this.Loaded += Playlist_Loaded;
         }
 
         protected void createApplicationBar()
@@ -54,7 +54,7 @@ namespace ALVATEC.Movie.View.Russian.Pages
             this.ApplicationBar.MenuItems.Add(menuViewDesc);
         }
 
-        void MainPage_Loaded(object sender, RoutedEventArgs e)
+        void Playlist_Loaded(object sender, RoutedEventArgs e)
         {
             if (isFirstLoad)
             {

@@ -232,7 +232,7 @@ namespace ALVATEC.Movie.Controller.DAL
 							int indexName = dataReader.GetOrdinal(COLUMN_NAME);
 							int indexPictureId = dataReader.GetOrdinal(COLUMN_PICTURE_ID);
 							int indexGenreId = dataReader.GetOrdinal(COLUMN_GENRE_ID);
-                            int indexPicturePath = dataReader.GetOrdinal(DALPicture.COLUMN_BASE64);
+							int indexPictureBase64 = dataReader.GetOrdinal(DALPicture.COLUMN_BASE64);
 
 							while (dataReader.Read())
 							{
@@ -242,8 +242,8 @@ namespace ALVATEC.Movie.Controller.DAL
 									Name = dataReader[indexName].ToString(),
 									PictureId = Convert.ToInt32(dataReader[indexPictureId]),
 									GenreId = dataReader[indexGenreId].ToString(),
-									PictureBase64 = dataReader[indexPicturePath] == null ? 
-                                        string.Empty : dataReader[indexPicturePath].ToString()
+									PictureBase64 = dataReader[indexPictureBase64] == null ?
+										string.Empty : dataReader[indexPictureBase64].ToString()
 								});
 							}
 						}

@@ -26,7 +26,7 @@ namespace ALVATEC.Movie.Controller.BLL
 		}
 
 		/// <summary>
-		/// Load lại nhãn đã xem nếu người dùng xem một video trong list these favorite.
+		/// Load lại nhãn đã xem nếu người dùng xem một video trong danh sách yêu thích.
 		/// </summary>
 		public void reloadSign(){
 			Dictionary<string, byte> listVideoIdWatched = DALWatched.DictionaryVideoId;

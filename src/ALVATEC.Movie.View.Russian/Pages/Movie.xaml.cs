@@ -194,7 +194,7 @@ namespace ALVATEC.Movie.View.Russian.Pages
                             }));
         }
         /// <summary>
-        /// Create BLLMovie if not exist
+        /// Create BLLVideo if not exist
         /// </summary>
         /// <param name="videoId"></param>
         public void ensureCreateBLLVideo(string videoId)

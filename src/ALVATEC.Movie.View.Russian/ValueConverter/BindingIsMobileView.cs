@@ -5,7 +5,6 @@ using System.Windows.Media.Imaging;
 namespace ALVATEC.Movie.View.Russian.ValueConverter
 {
     public class BindingIsMobileView : IValueConverter
-
     {
         public static BitmapImage imageAttention = new BitmapImage(new Uri("/Images/Playlist/Attention.png", UriKind.Relative));
 
